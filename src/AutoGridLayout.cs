@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[ExecuteInEditMode]
+[AddComponentMenu("Layout/Auto Grid Layout Group", 152)]
+public class AutoGridLayout : GridLayoutGroup {
+
+	[SerializeField] private bool m_IsColumn = false;
+
+	/// <summary>
+	/// Cell size is recomputed on every horizontal layout pass, so the cells always fill the rect
+	/// whatever child count or rect size.
+	/// </summary>
+	public override void CalculateLayoutInputHorizontal()
+	{
+		base.CalculateLayoutInputHorizontal();
+
+		float columnOrRow = -1;
+		float calculateRowOrColumn = -1;
+		if(m_IsColumn)
+		{
+
+			columnOrRow = m_Column;
+			if (columnOrRow <= 0)
+				columnOrRow = 1;
+			// With columns fixed, rows are rounded up so a partial last row still fits; 7 children
+			// in 3 columns gives 3 rows.
+			calculateRowOrColumn = Mathf.CeilToInt(transform.childCount / columnOrRow);
+
+		}
+		else
+		{
+			// Zero or negative counts are clamped to 1 so the later divisions never divide by
+			// zero.
+			calculateRowOrColumn = m_Row;
+			if (calculateRowOrColumn <= 0)
+				calculateRowOrColumn = 1;
+			columnOrRow = Mathf.CeilToInt(transform.childCount / calculateRowOrColumn);
+		}
+
+		float yPadding = (calculateRowOrColumn - 1) * spacing.y + (padding.top + padding.bottom);
+		float xPadding = (columnOrRow - 1) * spacing.x + (padding.right + padding.left);
+
+		// The gaps between cells and the padding are taken out before dividing the remaining space
+		// evenly.
+		float colWidth = (rectTransform.rect.width - xPadding) / (float)(columnOrRow);
+		float rowHeight = (rectTransform.rect.height - yPadding) / (float)(calculateRowOrColumn);
+
+		Vector2 newSize = new Vector2(colWidth, rowHeight);
+
+		cellSize = newSize;
+		
+	}
+
+	[SerializeField]
+	private int m_Column = 1;
+
+	[SerializeField]
+	private int m_Row = 1;
+}
