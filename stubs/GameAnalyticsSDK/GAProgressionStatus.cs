@@ -1,0 +1,9 @@
+// Stand-in for the GameAnalytics SDK's progression statuses.
+namespace GameAnalyticsSDK
+{
+    public enum GAProgressionStatus
+    {
+        Complete,
+        Fail
+    }
+}

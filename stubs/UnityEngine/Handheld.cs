@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's Handheld: a vibration is printed.
+namespace UnityEngine
+{
+    public static class Handheld
+    {
+        public static void Vibrate()
+        {
+            System.Console.WriteLine("Vibrate");
+        }
+    }
+}
