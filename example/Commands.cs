@@ -30,7 +30,8 @@ public static class Commands
                     Engine.Step();
                     break;
                 case "wait":
-                    for (int i = 0; i < Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) * 60); i++)
+                    double frames = Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) * 60);
+                    for (int i = 0; i < frames; i++)
                     {
                         Engine.Step();
                     }

@@ -47,15 +47,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void PlayStoresTheFirstPlayTimeAndLoadsTheGame()
-    {
-        Menu();
-        Run("click menu OnPlayClicked");
-        Assert.Equal("GameScene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.True(PlayerPrefs.HasKey("playClickTime"));
-    }
-
-    [Fact]
     public void PlayAgainKeepsTheFirstPlayTime()
     {
         PlayerPrefs.SetString("playClickTime", "first");

@@ -31,12 +31,13 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void PlayLoadsTheGameAndNoScriptThrowsInEitherScene()
+    public void PlayStoresItsTimeAndLoadsTheGameAndNoScriptThrowsInEitherScene()
     {
         Menu();
         Run("wait 5", "click menu OnPlayClicked", "wait 0.1", "show");
         Assert.Contains("scene GameScene", Output);
         Assert.Contains("waveComingText: Wave 1", Output);
+        Assert.True(PlayerPrefs.HasKey("playClickTime"));
         Run("wait 5");
         Assert.DoesNotContain("error", Output);
     }
