@@ -127,7 +127,7 @@ public static class Commands
 
     /// <summary>
     /// Whether the object is active, then each component with its public numbers, text, flags, vectors, rotations,
-    /// colours and sprite.
+    /// colours, canvas alpha and sprite.
     /// </summary>
     static void ShowObject(string name)
     {
@@ -139,7 +139,7 @@ public static class Commands
             var values = type.GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => (f.Name, Value: f.GetValue(component)))
                 .Concat(type.GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.Name != "name")
                     .Select(p => (p.Name, Value: p.GetValue(component))))
-                .Where(v => v.Value is int or float or bool or string or Vector2 or Vector3 or Quaternion or Color or Sprite);
+                .Where(v => v.Value is int or float or bool or string or Vector2 or Vector3 or Quaternion or Color or CanvasRenderer or Sprite);
             Console.WriteLine("  " + type.Name + ": " + string.Join(", ", values.Select(v => v.Name + " " + (v.Value is Sprite sprite ? sprite.name : v.Value))));
         }
     }

@@ -26,6 +26,8 @@ public class AutoGridLayout : GridLayoutGroup {
 			// With columns fixed, rows are rounded up so a partial last row still fits; 7 children
 			// in 3 columns gives 3 rows.
 			calculateRowOrColumn = Mathf.CeilToInt(transform.childCount / columnOrRow);
+			if (calculateRowOrColumn <= 0)
+				calculateRowOrColumn = 1;
 
 		}
 		else
@@ -36,6 +38,8 @@ public class AutoGridLayout : GridLayoutGroup {
 			if (calculateRowOrColumn <= 0)
 				calculateRowOrColumn = 1;
 			columnOrRow = Mathf.CeilToInt(transform.childCount / calculateRowOrColumn);
+			if (columnOrRow <= 0)
+				columnOrRow = 1;
 		}
 
 		float yPadding = (calculateRowOrColumn - 1) * spacing.y + (padding.top + padding.bottom);

@@ -48,8 +48,9 @@ public class Boss : MonoBehaviour
             Destroy(collision.gameObject);
             // Each cannonball hit removes one point and flashes the sprite red for 0.1 seconds.
             StartCoroutine(Tint());
-            if (life <= 0)
+            if (life <= 0 && enabled)
             {
+                enabled = false;
                 GameOverManager.killCount++;
                 // The static flag means only the first boss killed spawns a chest.
                 if (chestGenerated == false)

@@ -438,13 +438,14 @@ public class ButtonHandler : MonoBehaviour
     {
         waveComingText.gameObject.SetActive(true);
         print("wave comingg active true");
-        // CrossFadeAlpha changes the canvas renderer alpha, not Text.color. Resetting color to
-        // opaque white afterwards leaves the label ready for the next wave.
+        // CrossFadeAlpha changes the canvas renderer alpha, not Text.color, so the alpha is set back
+        // to 1 afterwards to leave the label ready for the next wave.
         waveComingText.CrossFadeAlpha(0, 3, false);
         yield return new WaitForSeconds(3);
         waveComingText.gameObject.SetActive(false);
         print("wave comingg active false");
         waveComingText.GetComponent<Text>().color = new Color(1, 1, 1, 1);
+        waveComingText.CrossFadeAlpha(1, 0, false);
     }
     
 

@@ -10,7 +10,7 @@ public class DamageManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (PlayerPrefs.GetInt ("currentWaveLevel") > 1) {
-			for (int i = 1; i <= PlayerPrefs.GetInt ("currentWaveLevel"); i++) {
+			for (int i = 1; i < PlayerPrefs.GetInt ("currentWaveLevel"); i++) {
 				if (i % 2 == 0) {
 					GameObject.Find ("wave" + i + "Bar").GetComponent<Image> ().color = new Color (1f, 1f - (i / 20f), 0f);
 				}

@@ -144,7 +144,7 @@ public class MenuButtonHandler : MonoBehaviour {
 
     IEnumerator StartBouncyAnimation(GameObject obj)
     {
-        c = 0.9f;
+        float c = 0.9f;
         while (Mathf.Abs(obj.gameObject.transform.localScale.y - c) > 0.01)
         {
             obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, c), Time.deltaTime * 12);

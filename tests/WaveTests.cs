@@ -63,6 +63,7 @@ public class WaveTests : GameTest
         Assert.False(Active("chestDialog") || Active("chestOverlay"));
         Assert.True(Active("waveComingText"));
         Assert.Equal("Wave 1", Get<Text>("waveComingText").text);
+        Assert.InRange(Get<Text>("waveComingText").canvasRenderer.GetAlpha(), 0.9f, 1);
         Assert.Null(GameObject.Find("waveParent1"));
         Assert.Equal(2, PlayerPrefs.GetInt("currentWaveLevel"));
     }
