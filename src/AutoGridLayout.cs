@@ -47,8 +47,8 @@ public class AutoGridLayout : GridLayoutGroup {
 
 		// The gaps between cells and the padding are taken out before dividing the remaining space
 		// evenly.
-		float colWidth = (rectTransform.rect.width - xPadding) / (float)(columnOrRow);
-		float rowHeight = (rectTransform.rect.height - yPadding) / (float)(calculateRowOrColumn);
+		float colWidth = (rectTransform.rect.width - xPadding) / columnOrRow;
+		float rowHeight = (rectTransform.rect.height - yPadding) / calculateRowOrColumn;
 
 		Vector2 newSize = new Vector2(colWidth, rowHeight);
 

@@ -37,7 +37,7 @@ public class Boss : MonoBehaviour
         GameObject go = GameObject.Find("bossLife");
         if (go != null)
         {
-            go.GetComponent<Image>().fillAmount = (float)(life / maxLife);
+            go.GetComponent<Image>().fillAmount = life / maxLife;
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)

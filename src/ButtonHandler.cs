@@ -478,27 +478,22 @@ public class ButtonHandler : MonoBehaviour
     IEnumerator Scale()
     {
 
-        float timer = 0f;
         // Grows the button at growFactor per second up to maxSize, waits, shrinks it back to 1,
         // waits, then starts again. This loops until StopAllCoroutines is called.
         while (maxSize > comboBtn.GetComponent<RectTransform>().localScale.x)
         {
-            timer += Time.deltaTime;
             comboBtn.GetComponent<RectTransform>().localScale += new Vector3(1, 1, 1) * Time.deltaTime * growFactor;
 
             yield return null;
         }
         yield return new WaitForSeconds(waitTime);
-        timer = 0f;
         while (1 < comboBtn.GetComponent<RectTransform>().localScale.x)
         {
-            timer += Time.deltaTime;
             comboBtn.GetComponent<RectTransform>().localScale += new Vector3(1, 1, 1) * -Time.deltaTime * growFactor;
 
             yield return null;
 
         }
-        timer = 0f;
         yield return new WaitForSeconds(waitTime);
 
         StartCoroutine(Scale());

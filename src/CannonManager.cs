@@ -110,7 +110,6 @@ public class CannonManager : MonoBehaviour
         for (int i = 0; i < ballCounter; i++)
         {
             var clone = Instantiate(cannonBallBase);            
-            int Angle = UnityEngine.Random.Range(-50, 50);
             // Integer Random.Range excludes its upper bound, so the barrel angle is 60 to 119
             // degrees. It is re-rolled for every ball, so each ball in a burst can leave at a
             // different angle.
@@ -138,7 +137,6 @@ public class CannonManager : MonoBehaviour
         for (int i = 0; i < ballCounter; i++)
         {
             var clone = Instantiate(cannonBallBase);
-            int Angle = UnityEngine.Random.Range(-50, 50);            
             cannon2.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, UnityEngine.Random.Range(60, 120));
             clone.GetComponent<Rigidbody2D>().AddForce(new Vector2((90 - cannon2.GetComponent<RectTransform>().rotation.eulerAngles.z) * 2, 400));
             clone.transform.localRotation = Quaternion.Euler(0, 0, 180 - (90 - cannon2.GetComponent<RectTransform>().rotation.eulerAngles.z) / 2);
@@ -153,7 +151,6 @@ public class CannonManager : MonoBehaviour
         for (int i = 0; i < ballCounter; i++)
         {
             var clone = Instantiate(cannonBallBase);
-            int Angle = UnityEngine.Random.Range(-50, 50);            
             cannon3.GetComponent<RectTransform>().localRotation = Quaternion.Euler(0, 0, UnityEngine.Random.Range(60, 120));
             clone.GetComponent<Rigidbody2D>().AddForce(new Vector2((90 - cannon3.GetComponent<RectTransform>().rotation.eulerAngles.z) * 2, 400));
             clone.transform.localRotation = Quaternion.Euler(0, 0, 180 - (90 - cannon3.GetComponent<RectTransform>().rotation.eulerAngles.z) / 2);

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 
 public class MenuButtonHandler : MonoBehaviour {
 
-    float c = 0.9f;
     public Toggle musicTgl, soundTgl, hapticTgl;
     public Text musicText, soundText, hapticText, goldText, keyText;
     public GameObject confirmDialog, StoneDialog, settingDialog, shopDialog;
