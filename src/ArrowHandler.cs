@@ -30,12 +30,12 @@ public class ArrowHandler : MonoBehaviour
 
     }
 
-    float c = .1f;
+    float targetScaleY = .1f;
     IEnumerator ScaleOver()
     {
-        while(Mathf.Abs(gameObject.transform.localScale.y - c) > .01)
+        while(Mathf.Abs(gameObject.transform.localScale.y - targetScaleY) > .01)
         {
-            gameObject.transform.localScale = Vector2.Lerp(gameObject.transform.localScale, new Vector2(gameObject.transform.localScale.x, c), Time.deltaTime * 12f);
+            gameObject.transform.localScale = Vector2.Lerp(gameObject.transform.localScale, new Vector2(gameObject.transform.localScale.x, targetScaleY), Time.deltaTime * 12f);
             yield return null;
         }
         yield return null;

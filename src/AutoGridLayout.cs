@@ -15,40 +15,40 @@ public class AutoGridLayout : GridLayoutGroup {
 	{
 		base.CalculateLayoutInputHorizontal();
 
-		float columnOrRow = -1;
-		float calculateRowOrColumn = -1;
+		float columnCount = -1;
+		float rowCount = -1;
 		if(m_IsColumn)
 		{
 
-			columnOrRow = m_Column;
-			if (columnOrRow <= 0)
-				columnOrRow = 1;
+			columnCount = m_Column;
+			if (columnCount <= 0)
+				columnCount = 1;
 			// With columns fixed, rows are rounded up so a partial last row still fits; 7 children
 			// in 3 columns gives 3 rows.
-			calculateRowOrColumn = Mathf.CeilToInt(transform.childCount / columnOrRow);
-			if (calculateRowOrColumn <= 0)
-				calculateRowOrColumn = 1;
+			rowCount = Mathf.CeilToInt(transform.childCount / columnCount);
+			if (rowCount <= 0)
+				rowCount = 1;
 
 		}
 		else
 		{
 			// Zero or negative counts are clamped to 1 so the later divisions never divide by
 			// zero.
-			calculateRowOrColumn = m_Row;
-			if (calculateRowOrColumn <= 0)
-				calculateRowOrColumn = 1;
-			columnOrRow = Mathf.CeilToInt(transform.childCount / calculateRowOrColumn);
-			if (columnOrRow <= 0)
-				columnOrRow = 1;
+			rowCount = m_Row;
+			if (rowCount <= 0)
+				rowCount = 1;
+			columnCount = Mathf.CeilToInt(transform.childCount / rowCount);
+			if (columnCount <= 0)
+				columnCount = 1;
 		}
 
-		float yPadding = (calculateRowOrColumn - 1) * spacing.y + (padding.top + padding.bottom);
-		float xPadding = (columnOrRow - 1) * spacing.x + (padding.right + padding.left);
+		float yPadding = (rowCount - 1) * spacing.y + (padding.top + padding.bottom);
+		float xPadding = (columnCount - 1) * spacing.x + (padding.right + padding.left);
 
 		// The gaps between cells and the padding are taken out before dividing the remaining space
 		// evenly.
-		float colWidth = (rectTransform.rect.width - xPadding) / columnOrRow;
-		float rowHeight = (rectTransform.rect.height - yPadding) / calculateRowOrColumn;
+		float colWidth = (rectTransform.rect.width - xPadding) / columnCount;
+		float rowHeight = (rectTransform.rect.height - yPadding) / rowCount;
 
 		Vector2 newSize = new Vector2(colWidth, rowHeight);
 

@@ -55,8 +55,8 @@ public class Boss : MonoBehaviour
                 // The static flag means only the first boss killed spawns a chest.
                 if (chestGenerated == false)
                 { 
-                   GameObject temp = Instantiate(chest);
-                   temp.transform.position = new Vector3(0, 2, 0);
+                   GameObject newChest = Instantiate(chest);
+                   newChest.transform.position = new Vector3(0, 2, 0);
 
                    GameObject.Find("chestBg").transform.localPosition = new Vector3(0, 0, 1);
                     print("chest Generated with bool: "+chestGenerated.ToString());

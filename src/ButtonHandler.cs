@@ -356,18 +356,18 @@ public class ButtonHandler : MonoBehaviour
             {
                 // Looks up the first tile's object by name. This relies on tile names being unique
                 // in the scene.
-                GameObject secondOne = GameObject.Find(switcherFirstOne.name);
+                GameObject firstObject = GameObject.Find(switcherFirstOne.name);
                 clicked.GetComponent<RectTransform>().localScale = new Vector3(1.2f, 1.2f, 1.2f);
                 int temp = clicked.Number;
                 clicked.Number = switcherFirstOne.Number;
-                secondOne.GetComponent<Tile>().Number = temp;
+                firstObject.GetComponent<Tile>().Number = temp;
                 HammerOverlayImg2.SetActive(false);
                 switcherExplanationText.SetActive(false);
                 switcherFirstOne = null;
                 PlayerPrefs.SetInt("switcherFirstSelected", 0);
                 PlayerPrefs.SetInt("switcher", 0);
                 GameObject.Find("Canvas").GetComponent<TouchInputManager>().enabled = true;
-                secondOne.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                firstObject.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 clicked.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                 GameObject.Find("scriptHolder").GetComponent<GoldHandler>().DecreaseGoldForSwitcher();
                 Time.timeScale = 1f;

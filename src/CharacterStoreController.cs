@@ -133,8 +133,8 @@ public class CharacterStoreController : MonoBehaviour {
 
 	IEnumerator LockDrop(GameObject obj)
 	{
-		RectTransform obj1 = obj.GetComponent<RectTransform> ();
-		obj1.localPosition = obj1.localPosition + new Vector3 (0, -30, 0);
+		RectTransform lockRect = obj.GetComponent<RectTransform> ();
+		lockRect.localPosition = lockRect.localPosition + new Vector3 (0, -30, 0);
 		yield return new WaitForSeconds (0.05f);
 		if (obj.GetComponent<RectTransform> ().localPosition.y> -400) {
 			StartCoroutine (LockDrop (obj));
@@ -162,8 +162,8 @@ public class CharacterStoreController : MonoBehaviour {
 	IEnumerator TextDrop(Text obj)
 	{
 		
-		RectTransform obj1 = obj.GetComponent<RectTransform> ();
-		obj1.localPosition = obj1.localPosition + new Vector3 (0, -15, 0);
+		RectTransform textRect = obj.GetComponent<RectTransform> ();
+		textRect.localPosition = textRect.localPosition + new Vector3 (0, -15, 0);
 
 		yield return new WaitForSeconds (0.05f);
 

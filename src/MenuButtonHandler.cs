@@ -143,24 +143,24 @@ public class MenuButtonHandler : MonoBehaviour {
 
     IEnumerator StartBouncyAnimation(GameObject obj)
     {
-        float c = 0.9f;
-        while (Mathf.Abs(obj.gameObject.transform.localScale.y - c) > 0.01)
+        float targetScaleY = 0.9f;
+        while (Mathf.Abs(obj.gameObject.transform.localScale.y - targetScaleY) > 0.01)
         {
-            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, c), Time.deltaTime * 12);
+            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, targetScaleY), Time.deltaTime * 12);
             yield return null;
         }
 
-        c = 1.1f;
-        while (Mathf.Abs(obj.gameObject.transform.localScale.y - c) > 0.01)
+        targetScaleY = 1.1f;
+        while (Mathf.Abs(obj.gameObject.transform.localScale.y - targetScaleY) > 0.01)
         {
-            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, c), Time.deltaTime * 16);
+            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, targetScaleY), Time.deltaTime * 16);
             yield return null;
         }
 
-        c = 1;
-        while (Mathf.Abs(obj.gameObject.transform.localScale.y - c) > 0.01)
+        targetScaleY = 1;
+        while (Mathf.Abs(obj.gameObject.transform.localScale.y - targetScaleY) > 0.01)
         {
-            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, c), Time.deltaTime * 12);
+            obj.gameObject.transform.localScale = Vector2.Lerp(obj.gameObject.transform.localScale, new Vector2(obj.gameObject.transform.localScale.x, targetScaleY), Time.deltaTime * 12);
             yield return null;
         }
 
